@@ -2,7 +2,6 @@
 // sets the fields that the scene sets and runs the first frame, then one frame for each line typed on
 // standard input (start, next, again, mouse X, click, or an empty line), printing what the player sees.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
