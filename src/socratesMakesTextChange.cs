@@ -24,24 +24,24 @@ public class socratesMakesTextChange : MonoBehaviour
     public delegate void OnVariableChangeDelegate(int newVal);
 
     /// <summary>
-    /// Last step passed to the handlers; MyVar only raises the event when the value differs, so
-    /// handlers run once per step change rather than every frame.
+    /// Last step passed to the handlers; AnimatedStep only raises the event when the value
+    /// differs, so handlers run once per step change rather than every frame.
     /// </summary>
-    int m_MyVar;
-    public int MyVar
+    int m_AnimatedStep;
+    public int AnimatedStep
     {
         get
         {
-            return m_MyVar;
+            return m_AnimatedStep;
         }
         set
         {
-            if (m_MyVar == value)
+            if (m_AnimatedStep == value)
                 return;
 
-            m_MyVar = value;
+            m_AnimatedStep = value;
             if(OnVariableChange != null)
-                OnVariableChange(m_MyVar);
+                OnVariableChange(m_AnimatedStep);
 
         }
     }
@@ -200,9 +200,9 @@ public class socratesMakesTextChange : MonoBehaviour
         // text remains.
         myText.text = socState;
 
-        // Sets MyVar last, so the animation change fires after that frame's text and sprites are
-        // set.
-        MyVar = i;
+        // Sets AnimatedStep last, so the animation change fires after that frame's text and
+        // sprites are set.
+        AnimatedStep = i;
 
     }
 
