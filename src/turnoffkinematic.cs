@@ -35,10 +35,9 @@ public class turnoffkinematic : MonoBehaviour
                 mousePos.x = Screen.width;
             }
             mousePos.y = Input.mousePosition.y;
-                // Mouse y is ignored; the piece stays 50 pixels below the top, 8 units from the
-                // camera.
-                Vector3 target = cam.ScreenToWorldPoint(new Vector3(mousePos.x, Screen.height - 50, 8f));
-                transform.position = target;
+            // Mouse y is ignored; the piece stays 50 pixels below the top, 8 units from the
+            // camera.
+            transform.position = cam.ScreenToWorldPoint(new Vector3(mousePos.x, Screen.height - 50, 8f));
         }
 
         if (Input.GetMouseButton(0))
