@@ -5,7 +5,7 @@ public class socratesMakesTextChange : MonoBehaviour
 {
     /// <summary>
     /// Current step. Update reads it every frame; 0 is the start screen, 1 to 18 are questions, 19
-    /// quits, 20 is death. Anything else only logs and blanks the text.
+    /// quits, 20 is death. Anything else only logs, and the old text stays.
     /// </summary>
     public int i;
     public GameObject play;
